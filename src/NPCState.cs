@@ -7,4 +7,5 @@ public enum NPCState
     Attack,
     Hit,
     Dead,
+    Idle,
 }
