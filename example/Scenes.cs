@@ -211,6 +211,7 @@ public static class Scenes
         logic.zombie_pos = Enumerable.Range(0, 5).Select(i => Place("zombie_pos_" + i, new Vector3(4f * i - 8f, 0f, 20f))).ToArray();
         logic.zombieObjects = Enum.GetNames(typeof(NPCType)).Select(type => Zombie(type + "Nav", liquid)).ToArray();
         logic.lastBullet = Engine.Template(Make("lastBullet"));
+        logic.lastBullet.AddComponent<LastBullet>();
         logic.levelLoadFadeObj = Engine.Template(Make("levelLoadFade"));
         logic.levelLoadFadeObj.AddComponent<LevelLoadFade>();
         logic.SlideGuider = Panel(Make("SlideGuider"));

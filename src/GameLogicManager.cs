@@ -121,25 +121,25 @@ public class GameLogicManager : MonoBehaviour
 				zombieType = 4;
 			}	
 		}
-		else if(currentWave <= 20)
+		else if(currentLevel <= 20)
 		{
 			zombieNumberEachWave = 5;
 			zombieNumber = 40;
 			zombieType = 5;
 		}
-		else if(currentWave <=30)
+		else if(currentLevel <=30)
 		{
 			zombieNumberEachWave = 5; 
 			zombieNumber = 50;
 			zombieType = 5;
 		}
-		else if(currentWave <=40)
+		else if(currentLevel <=40)
 		{
 			zombieNumberEachWave = 5;
 			zombieNumber = 55;
 			zombieType = 5;
 		}
-		else if(currentWave <=50)
+		else if(currentLevel <=50)
 		{
 			zombieNumberEachWave = 5;
 			zombieNumber = 60;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +20,31 @@ public static class Host
         Screen.height = 720;
         Scenes.Register();
         Engine.LoadScene(scene);
+    }
+
+    /// <summary>
+    /// Starts a level as the menu leaves it: the mode and level chosen and the pistol equipped.
+    /// </summary>
+    public static GameLogicManager Level(GameMode mode, int level)
+    {
+        Start("_menu");
+        GlobalDataManager.InitData();
+        GlobalDataManager.SaveGameData(DataType.GameMode, (int)mode);
+        GlobalDataManager.SaveLevelData(mode, level, false);
+        GlobalDataManager.SaveGameData(DataType.EquipeMainWeapon, 0);
+        Engine.LoadScene("_level_1");
+        Run("wait 0.05");
+        return Find<GameLogicManager>("GameLogicManager");
+    }
+
+    public static List<ZombieAI> Zombies()
+    {
+        return Engine.SceneObjects.Select(go => go.GetComponent<ZombieAI>()).Where(ai => ai).ToList();
+    }
+
+    public static void Shoot(ZombieAI zombie, string method = "ApplyHeadShoot", int damage = 0)
+    {
+        zombie.transform.GetChild(0).gameObject.SendMessage(method, damage);
     }
 
     public static string Run(params string[] lines)
