@@ -96,7 +96,8 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
 
-            foreach (Behaviour behaviour in Running())
+            List<Behaviour> running = Running();
+            foreach (Behaviour behaviour in running)
             {
                 if (!behaviour.started && Runs(behaviour))
                 {
@@ -106,7 +107,7 @@ namespace UnityEngine
             }
             foreach (string message in new[] { "FixedUpdate", "Update" })
             {
-                foreach (Behaviour behaviour in Running())
+                foreach (Behaviour behaviour in running)
                 {
                     if (behaviour.started && Runs(behaviour))
                     {
@@ -177,17 +178,10 @@ namespace UnityEngine
 
         internal static void SetActive(GameObject go, bool active)
         {
+            Notify(go, active ? "OnEnable" : "OnDisable");
             if (active)
             {
-                foreach (Behaviour behaviour in go.components.OfType<Behaviour>().Where(b => b.awoken && b.enabled).ToList())
-                {
-                    Call(behaviour, "OnEnable");
-                }
                 Awake(go);
-            }
-            else
-            {
-                Disable(go);
             }
             foreach (Transform child in go.transform.children.Where(t => t.gameObject.activeSelf).ToList())
             {
@@ -195,11 +189,11 @@ namespace UnityEngine
             }
         }
 
-        private static void Disable(GameObject go)
+        private static void Notify(GameObject go, string message)
         {
             foreach (Behaviour behaviour in go.components.OfType<Behaviour>().Where(b => b.awoken && b.enabled).ToList())
             {
-                Call(behaviour, "OnDisable");
+                Call(behaviour, message);
             }
         }
 
@@ -221,7 +215,7 @@ namespace UnityEngine
                 }
                 if (go.activeInHierarchy)
                 {
-                    Disable(go);
+                    Notify(go, "OnDisable");
                 }
                 foreach (Behaviour behaviour in go.components.OfType<Behaviour>().Where(b => b.awoken))
                 {
