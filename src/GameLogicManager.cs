@@ -423,11 +423,11 @@ public class GameLogicManager : MonoBehaviour
 				}
 				if (ShootRateWinLabel)
 				{
-					ShootRateWinLabel.text = shootRate.ToString() + '%';
+					ShootRateWinLabel.text = shootRate.ToString("G7") + '%';
 				}
 				if (HeadShootTimesWinLabel)
 				{
-					HeadShootTimesWinLabel.text = headShootRate.ToString() + '%';
+					HeadShootTimesWinLabel.text = headShootRate.ToString("G7") + '%';
 				}
 				if (MoneyRewardLabel)
 				{
@@ -450,11 +450,11 @@ public class GameLogicManager : MonoBehaviour
 				}
 				if (ShootRateFailLabel)
 				{
-					ShootRateFailLabel.text = shootRate.ToString() + '%';
+					ShootRateFailLabel.text = shootRate.ToString("G7") + '%';
 				}
 				if (HeadShootTimesFailLabel)
 				{
-					HeadShootTimesFailLabel.text = headShootRate.ToString() + '%';
+					HeadShootTimesFailLabel.text = headShootRate.ToString("G7") + '%';
 				}
 				SendToAndroid.Instance.SendToAndroidWithItemInfo (SendToAndroid.Instance.MissionFailScene);
 				break;

@@ -155,7 +155,7 @@ public class LevelTests
     public void Job17_ShootingZombies()
     {
         GameLogicManager logic = Host.Level(GameMode.HuntMode, 3);
-        Host.Run("set M1911 ammo 979");
+        Host.Run("set M1911 ammo 969");
         Host.Shoot(Host.Zombies()[0], 60);
         Host.Shoot(Host.Zombies()[0], 60);
         for (int i = 0; i < 4; i++)
@@ -176,8 +176,8 @@ public class LevelTests
         Assert.Contains("Android: SendToAndroidWithItemInfo MissionCompleteScene", output);
         Assert.Equal(Vector3.one, logic.MissionCompletePanel.transform.localScale);
         Assert.Equal("15", logic.KillZombiesWinLabel.text);
-        Assert.Equal("80%", logic.ShootRateWinLabel.text);
-        Assert.Equal("70%", logic.HeadShootTimesWinLabel.text);
+        Assert.Equal("53%", logic.ShootRateWinLabel.text);
+        Assert.Equal("47%", logic.HeadShootTimesWinLabel.text);
         Assert.Equal("150", logic.MoneyRewardLabel.text);
         Assert.Equal(1200 + 150 + 40 * 14, PlayerPrefs.GetInt("Money"));
         Assert.Equal(4, GlobalDataManager.GetLevelData(GameMode.HuntMode, true));

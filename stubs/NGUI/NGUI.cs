@@ -30,7 +30,6 @@ public class UIButtonColor : MonoBehaviour
     public enum State
     {
         Normal,
-        Hover,
         Pressed,
         Disabled,
     }
