@@ -11,10 +11,11 @@ public static class Scenes
         Engine.Register("_loading_menu", () => Loading(LoadingScene.Mainmenu));
         Engine.Register("_loading_level_1", () => Loading(LoadingScene.Level_1));
         Engine.Register("_loading_level_2", () => Loading(LoadingScene.Level_2));
+        Engine.Register("_loading_level_3", () => Loading(LoadingScene.Level_3));
         Engine.Register("_loading_level_4", () => Loading(LoadingScene.Level_4));
         Engine.Register("_loading_level_5", () => Loading(LoadingScene.Level_5));
         Engine.Register("_menu", Menu);
-        foreach (string level in new[] { "_level_1", "_level_2", "_level_4", "_level_5" })
+        foreach (string level in new[] { "_level_1", "_level_2", "_level_3", "_level_4", "_level_5" })
         {
             Engine.Register(level, Level);
         }

@@ -30,6 +30,9 @@ public class Loading : MonoBehaviour {
             case LoadingScene.Level_2:
                 sceneName = "_level_2";
                 break;
+            case LoadingScene.Level_3:
+                sceneName = "_level_3";
+                break;
 			case LoadingScene.Level_4:
 				sceneName = "_level_4";
 				break;

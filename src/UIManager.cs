@@ -657,10 +657,7 @@ public class UIManager : MonoBehaviour
         switch (CurrentShieldItemIndex)
         {
             case 0: // 盾牌
-                // Only the shield entry sets a price here. For the grenade entry, the price label
-                // keeps whatever was last shown.
                 strText = GlobalDataManager.DefendTimes.ToString() + " Times";
-                PriceLabel.text = "$800";
 
                 break;
             case 1: // 手雷
@@ -670,6 +667,7 @@ public class UIManager : MonoBehaviour
                        
         // 更新防御品参数
         DamagePara.text = strText;
+        PriceLabel.text = "$" + GlobalDataManager.ShieldPrice[CurrentShieldItemIndex].ToString();
 
         // 关闭武器和补给品模型预览对象
         for (int ii = 0; ii < GlobalDataManager.WEAPON_SORT; ++ii)
@@ -1115,9 +1113,10 @@ public class UIManager : MonoBehaviour
                 }
                 else if (strText == "UnEquipe") // 脱装备主武器
                 {
-                    // Unequipping writes -1 to the slot. RefreshMainAndSubWeaponLabel shows -1 as
+                    // Unequipping writes -1 to the slot that holds the weapon, which is the sub
+                    // slot for a sub weapon previewed here. RefreshMainAndSubWeaponLabel shows -1 as
                     // "None", and OnPlayLevelDown treats -1 in both slots as no weapon.
-                    GlobalDataManager.SaveGameData(DataType.EquipeMainWeapon, -1);
+                    GlobalDataManager.SaveGameData(GlobalDataManager.GetGameData(DataType.EquipeSubWeapon) == CurrentWeaponItemIndex ? DataType.EquipeSubWeapon : DataType.EquipeMainWeapon, -1);
                     GlobalDataManager.SaveWeaponData((WeaponType)CurrentWeaponItemIndex, 0, false);
                 }
                 break;
@@ -1143,7 +1142,7 @@ public class UIManager : MonoBehaviour
                 }
                 else if (strText == "UnEquipe") // 脱装备副武器
                 {
-                    GlobalDataManager.SaveGameData(DataType.EquipeSubWeapon, -1);
+                    GlobalDataManager.SaveGameData(GlobalDataManager.GetGameData(DataType.EquipeMainWeapon) == CurrentWeaponItemIndex ? DataType.EquipeMainWeapon : DataType.EquipeSubWeapon, -1);
                     GlobalDataManager.SaveWeaponData((WeaponType)CurrentWeaponItemIndex, 0, false);
                 }
                 break;
@@ -1512,7 +1511,7 @@ public class UIManager : MonoBehaviour
                     Application.LoadLevel("_loading_level_2");
                     break;
                 case 3: // 复活岛
-                    Application.LoadLevel("_loading_level_4");
+                    Application.LoadLevel("_loading_level_3");
                     break;
                 case 4: // 里约
                     Application.LoadLevel("_loading_level_4");

@@ -178,7 +178,11 @@ public class MenuTests
         Assert.Equal("Equipe", Host.Text("BuyOrEquipeBtn", 0));
         Host.Run("send UIManager OnBuyItemDown");
         Assert.Equal("Shutgun", Host.Text("subWeaponLabel"));
-        Host.Run("send UIManager OnBuyItemDown");
+        Host.Run("send UIManager OnWeaponItemDown main_weapon_item", "send UIManager OnBuyItemDown");
+        Assert.Equal(0, PlayerPrefs.GetInt("MainWeaponID"));
+        Assert.Equal("None", Host.Text("subWeaponLabel"));
+        Assert.Equal("Equipe", Host.Text("BuyOrEquipeBtn", 0));
+        Host.Run("send UIManager OnWeaponItemDown sub_weapon_item", "send UIManager OnBuyItemDown", "send UIManager OnBuyItemDown");
         Assert.Equal(-1, PlayerPrefs.GetInt("SubWeaponID"));
         Assert.Equal("None", Host.Text("subWeaponLabel"));
 
@@ -229,6 +233,12 @@ public class MenuTests
         GlobalDataManager.SaveGameData(DataType.EquipeSubWeapon, 0);
         Host.Run("send UIManager OnLevelPlaceBtnDown PlaceBtn_02", "send UIManager OnPlayLevelDown", "wait 0.02");
         Assert.Equal("_loading_level_2", Application.loadedLevelName);
+
+        Host.Menu(() => PlayerPrefs.SetInt("GameMode0MaxLevel", 21));
+        Host.Run("send UIManager OnHuntModeDown", "send UIManager OnLevelPlaceBtnDown PlaceBtn_03", "send 1 OnClick", "send UIManager OnBuyItemDown", "send UIManager OnPlayLevelDown", "wait 0.02");
+        Assert.Equal("_loading_level_3", Application.loadedLevelName);
+        Host.Run("wait 2");
+        Assert.Equal("_level_3", Application.loadedLevelName);
     }
 
     [Fact]
