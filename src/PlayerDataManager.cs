@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -45,8 +44,6 @@ public class PlayerDataManager : MonoBehaviour
     public FPSPlayer player;
 
     public bool isShieldOn;
-
-    private static Dictionary<string, int> ck;
 
 
     /// <summary>

@@ -350,11 +350,9 @@ public class UIManager : MonoBehaviour
         buttonListener.onClick += OnLevelSelectBtnDown;
 
 
-        bool isUnlocked = false;
         string levelStr = "--";
         //             btn.name(1 ~ 10)           10 * (LevelPlaceID - 1)
         int currentLevelID = int.Parse(btn.name) + 10 * (LevelPlaceID - 1);
-        int max_level = maxLevel;
 
         // A level is playable when its number is at most the highest unlocked level. With maxLevel
         // 13, area 2 shows 11, 12 and 13, and its remaining buttons show "--" and are disabled.
@@ -1468,8 +1466,6 @@ public class UIManager : MonoBehaviour
      */
     public void OnPlayLevelDown()
     {
-        int MainWeaponIndex = 0;
-     
         // Checks run in this order: mode, then level, then weapons. Each one that fails hides the
         // three item lists, so that its dialog is not covered. OnDialogConfirm shows the lists
         // again.

@@ -7,10 +7,6 @@ public class UIRootExtend : MonoBehaviour
     [HideInInspector] public int ManualWidth = 960;
     [HideInInspector] public int ManualHeight = 640;
 
-    public UIRootExtend():base()
-    {
-    }
-
     // 初始化，获得生命周期内引用的一些内部组件
     void Awake()
     {
