@@ -26,7 +26,6 @@ public class AttackRangeBox : MonoBehaviour
     /// </summary>
     public void SetAttackBoxState(string value)
     {
-        bool tempValue = bool.Parse(value);
-        canAttack = tempValue;
+        canAttack = bool.Parse(value);
     }
 }

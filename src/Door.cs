@@ -39,7 +39,7 @@ public class Door : MonoBehaviour {
 		{
 			// Turns the bar to face the camera.
 			npcHitpointBar.transform.rotation = Camera.main.transform.rotation;
-			npcHitpointBar.value = (float)doorLife / 1000.0f;
+			npcHitpointBar.value = doorLife / 1000.0f;
 		}	
 	}
 }

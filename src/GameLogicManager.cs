@@ -240,7 +240,7 @@ public class GameLogicManager : MonoBehaviour
 
 			// Level 10 with a roll of 5 gives 1 + (8 + 5) / 50 * 0.9 = 1.234 times the animation
 			// speed.
-			zombie.GetComponent<Animator>().speed *= 1.0f + ((float)currentLevel * 0.8f + UnityEngine.Random.Range(0, 15)) / 50.0f * 0.9f;	//设置僵尸的动画速度
+			zombie.GetComponent<Animator>().speed *= 1.0f + (currentLevel * 0.8f + UnityEngine.Random.Range(0, 15)) / 50.0f * 0.9f;	//设置僵尸的动画速度
 			//随机生成僵尸移动方式
 			int moveState = UnityEngine.Random.Range(1, 4);	//1-3
 			if (moveState == 2)
@@ -284,7 +284,7 @@ public class GameLogicManager : MonoBehaviour
 			}
 			else
 			{
-				shootRate = (float)hitZombieTimes / (float)shootTimes;
+				shootRate = (float)hitZombieTimes / shootTimes;
 			}
 			shootRate = (float)Math.Round(shootRate, 2);	//计算命中率，并精确到2位小数
 			shootRate *= 100;
@@ -332,8 +332,8 @@ public class GameLogicManager : MonoBehaviour
 		}
 		else
 		{
-			shootRate = (float)hitZombieTimes / (float)shootTimes;
-			headShootRate = (float)headShootTimes / (float)shootTimes;
+			shootRate = (float)hitZombieTimes / shootTimes;
+			headShootRate = (float)headShootTimes / shootTimes;
 		}
 		shootRate = (float)Math.Round(shootRate, 2);	//计算命中率，并精确到2位小数
 		shootRate *= 100;

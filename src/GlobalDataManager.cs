@@ -510,25 +510,23 @@ public class GlobalDataManager
         {
             // Levels index the third dimension of WeaponPara, so only 0..LEVEL_AMOUNT-1 (0..5) are
             // kept. For example, 6 is rejected and logged.
-            int wrapLevel = value;
-
-            if (wrapLevel <= GlobalDataManager.LEVEL_AMOUNT - 1 && wrapLevel >= 0)
+            if (value <= GlobalDataManager.LEVEL_AMOUNT - 1 && value >= 0)
             {
                 // Attribute indexes 0..3 are damage, capacity, crit rate and zoom, matching the
                 // row order in WeaponPara. Any other index is silently ignored.
                 switch (attrIndex)
                 {
                     case 0:
-                        PlayerPrefs.SetInt("WeaponDamageLevelWithIndex" + typeIndex.ToString(), wrapLevel);
+                        PlayerPrefs.SetInt("WeaponDamageLevelWithIndex" + typeIndex.ToString(), value);
                         break;
                     case 1:
-                        PlayerPrefs.SetInt("WeaponCapacityLevelWithIndex" + typeIndex.ToString(), wrapLevel);
+                        PlayerPrefs.SetInt("WeaponCapacityLevelWithIndex" + typeIndex.ToString(), value);
                         break;
                     case 2:
-                        PlayerPrefs.SetInt("WeaponCritrateLevelWithIndex" + typeIndex.ToString(), wrapLevel);
+                        PlayerPrefs.SetInt("WeaponCritrateLevelWithIndex" + typeIndex.ToString(), value);
                         break;
                     case 3:
-                        PlayerPrefs.SetInt("WeaponZoomLevelWithIndex" + typeIndex.ToString(), wrapLevel);
+                        PlayerPrefs.SetInt("WeaponZoomLevelWithIndex" + typeIndex.ToString(), value);
                         break;
                     default:
                         break;

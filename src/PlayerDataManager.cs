@@ -110,9 +110,9 @@ public class PlayerDataManager : MonoBehaviour
         isShieldOn = false;
 
         // Only a stored 1 counts as on. A missing key (-1) or 0 turns the setting off.
-        bgMusicSwitch = (GlobalDataManager.GetGameData(DataType.Music) == 1 ? true : false);
+        bgMusicSwitch = GlobalDataManager.GetGameData(DataType.Music) == 1;
 
-        soundEffectSwitch = (GlobalDataManager.GetGameData(DataType.SoundEffect) == 1 ? true : false);
+        soundEffectSwitch = GlobalDataManager.GetGameData(DataType.SoundEffect) == 1;
 
         viewSensitivity = GlobalDataManager.GetGameDataSensivity(DataType.Sensitivity);
 

@@ -170,8 +170,8 @@ public class UIManager : MonoBehaviour
         // 显示游戏设置界面
         OptionMenu.SetActive(true);
         // 获得当前游戏音乐、声音和敏感度参数
-        bool tempMusicPara = (GlobalDataManager.GetGameData(DataType.Music) == 1)? true : false;
-        bool tempSoundPara = (GlobalDataManager.GetGameData(DataType.SoundEffect) == 1)? true : false;
+        bool tempMusicPara = GlobalDataManager.GetGameData(DataType.Music) == 1;
+        bool tempSoundPara = GlobalDataManager.GetGameData(DataType.SoundEffect) == 1;
         // Sensitivity is stored as a float and read by its own accessor, so it can feed the slider
         // value directly.
         float tempSensivityPara = GlobalDataManager.GetGameDataSensivity(DataType.Sensitivity);
@@ -209,13 +209,11 @@ public class UIManager : MonoBehaviour
         }
 
         // 首先获得当前的MAX LEVEL
-        DataType para = DataType.GameMode;
-        GameMode level_mode = (GameMode)GlobalDataManager.GetGameData(para);
+        GameMode level_mode = (GameMode)GlobalDataManager.GetGameData(DataType.GameMode);
         // 目前地点按钮都不执行解锁操作，如果玩家只要完成关卡，则所有地点都可以选择，因为只有关卡会发生解锁
         // 只有当地点按钮为解锁状态下才设置为可点击模式
-        bool IsPlace = true;
         // If MaxLevel is below 1, even the first area is disabled.
-        int MaxLevel = GlobalDataManager.GetLevelData(level_mode, IsPlace);
+        int MaxLevel = GlobalDataManager.GetLevelData(level_mode, true);
 
         // 通过匹配最大关卡来解锁按钮    关卡地点 - 关卡范围
         SetLevelPlaceButtonState(PlaceBtn_01, MaxLevel);     // 01 ~ 10
@@ -313,10 +311,8 @@ public class UIManager : MonoBehaviour
         }
 
         // 首先获得当前的MAX LEVEL
-        DataType para = DataType.GameMode;
-        GameMode level_mode = (GameMode)GlobalDataManager.GetGameData(para);
-        bool IsPlace = true;
-        int MaxLevel = GlobalDataManager.GetLevelData(level_mode, IsPlace);
+        GameMode level_mode = (GameMode)GlobalDataManager.GetGameData(DataType.GameMode);
+        int MaxLevel = GlobalDataManager.GetLevelData(level_mode, true);
 
         SetLevelSelectButtonState(LevelBtn_01, MaxLevel);
         SetLevelSelectButtonState(LevelBtn_02, MaxLevel);
@@ -429,7 +425,6 @@ public class UIManager : MonoBehaviour
         string strText = "--";
         WeaponType weaponType = (WeaponType)CurrentWeaponItemIndex;
         int UpgradeData = 1; // 存储获得的数据
-        bool Index = true; // 武器属性晋升类型
         
         UpgradeDamageBtn.gameObject.SetActive(true);
         UpgradeCapacityBtn.gameObject.SetActive(true);
@@ -437,7 +432,7 @@ public class UIManager : MonoBehaviour
         UpgradeZoomBtn.gameObject.SetActive(true);
 
         // 1 - 更新伤害晋升参数值
-        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Damage, Index);
+        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Damage, true);
         // Column 4 is the damage upgrade price at the current level, shown on the button. The
         // other buttons read columns 5, 6 and 7 for capacity, crit rate and zoom.
         strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 4, UpgradeData].ToString();
@@ -454,7 +449,7 @@ public class UIManager : MonoBehaviour
         }
 
         // 2 - 更新弹夹晋升参数值
-        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Capacity, Index);
+        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Capacity, true);
         strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 5, UpgradeData].ToString();
         UpgradeCapacityBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
@@ -469,7 +464,7 @@ public class UIManager : MonoBehaviour
         }
 
         // 3 - 更新暴击率晋升参数值
-        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.CritRate, Index);
+        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.CritRate, true);
         strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 6, UpgradeData].ToString();
         UpgradeCritrateBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
@@ -484,7 +479,7 @@ public class UIManager : MonoBehaviour
         }
 
         // 4 - 更新瞄准镜倍数晋升参数值
-        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Zoom, Index);
+        UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Zoom, true);
         strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 7, UpgradeData].ToString();
         UpgradeZoomBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
@@ -512,7 +507,6 @@ public class UIManager : MonoBehaviour
 		string strText = "--";
 		WeaponType weaponType = (WeaponType)CurrentWeaponItemIndex;
 		int ResultData = 1;
-		bool Index = true;
 
         // 打开弹夹、准星和倍率标签
 		CapacityPara.gameObject.SetActive(true);
@@ -521,35 +515,35 @@ public class UIManager : MonoBehaviour
 
 		// 1 - 更新属性参数伤害数据文本
 		WeaponAttribute weaponAttribute = WeaponAttribute.Damage;
-		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, Index);
+		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
 		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, ResultData].ToString();
 		DamagePara.text = strText;
         // 更新属性参数伤害比例条
-		DamageBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, ResultData] / (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, GlobalDataManager.LEVEL_AMOUNT - 1];
+		DamageBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
 		// 2 - 更新属性参数容量数据文本
 		weaponAttribute = WeaponAttribute.Capacity;
-		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, Index);
+		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
 		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, ResultData].ToString();
 		CapacityPara.text = strText;
 		// 更新属性参数容量比例条
-		CapacityBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, ResultData] / (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, GlobalDataManager.LEVEL_AMOUNT - 1];
+		CapacityBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
         // 3 - 更新属性参数暴击率数据文本
 		weaponAttribute = WeaponAttribute.CritRate;
-		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, Index);
+		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
 		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, ResultData].ToString();
 		CritratePara.text = strText;
 		// 更新属性参数暴击率比例条
-		CritrateBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, ResultData] / (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, GlobalDataManager.LEVEL_AMOUNT - 1];
+		CritrateBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
         // 4 - 更新属性参数瞄准镜倍率数据文本
 		weaponAttribute = WeaponAttribute.Zoom;
-		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, Index);
+		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
 		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, ResultData].ToString();
 		ZoomPara.text = strText;
 		// 更新属性参数瞄准镜倍率比例条
-		ZoomBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, ResultData] / (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, GlobalDataManager.LEVEL_AMOUNT - 1];
+		ZoomBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, GlobalDataManager.LEVEL_AMOUNT - 1];
 
         // 隐藏补给品和防御品模型预览对象
         for (int ii = 0; ii < GlobalDataManager.SUPPLIES_SORT; ++ii)
@@ -596,12 +590,10 @@ public class UIManager : MonoBehaviour
         CapacityPara.gameObject.SetActive(false);
         CritratePara.gameObject.SetActive(false);
         ZoomPara.gameObject.SetActive(false);
-		string strText = "--";
 
         // 更新补给品参数
 		// 改变此参数可以改变大救火包的恢复值
-		strText = GlobalDataManager.HealValue.ToString();
-		DamagePara.text = strText;
+		DamagePara.text = GlobalDataManager.HealValue.ToString();
 
         // 隐藏武器和防御品预览模型对象
         for (int ii = 0; ii < GlobalDataManager.WEAPON_SORT; ++ii)
@@ -703,15 +695,10 @@ public class UIManager : MonoBehaviour
             return;
         }
 
-        string tempMoneyStr = GlobalDataManager.GetGameData(DataType.Money).ToString();
-        string tempSuppliesStr = GlobalDataManager.GetGameData(DataType.HealNumber).ToString();
-        string tempGrenadeStr = GlobalDataManager.GetGameData(DataType.GrenadeNumber).ToString();
-        string tempShieldStr = GlobalDataManager.GetGameData(DataType.ShieldNumber).ToString();
-
-        MoneyPara.text = tempMoneyStr;
-        SuppliesPara.text = tempSuppliesStr;
-        GrenadePara.text = tempGrenadeStr;
-        ShieldPara.text = tempShieldStr;       
+        MoneyPara.text = GlobalDataManager.GetGameData(DataType.Money).ToString();
+        SuppliesPara.text = GlobalDataManager.GetGameData(DataType.HealNumber).ToString();
+        GrenadePara.text = GlobalDataManager.GetGameData(DataType.GrenadeNumber).ToString();
+        ShieldPara.text = GlobalDataManager.GetGameData(DataType.ShieldNumber).ToString();
     }
 
     /**
@@ -731,13 +718,11 @@ public class UIManager : MonoBehaviour
                 // the saved equip flag.
                 if (CurrentShopItemIndex == 0 || CurrentShopItemIndex == 1)
                 {
-                    int isBought = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, true);
-                    bool bBought = (isBought == 1) ? true : false;
+                    bool bBought = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, true) == 1;
 
                     if (bBought) // 已购买当前武器
                     {
-                        int isEquiped = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, false);
-                        bool bEquiped = (isEquiped == 1) ? true : false;
+                        bool bEquiped = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, false) == 1;
 
                         if (!bEquiped) // 未装备
                         {
@@ -806,9 +791,7 @@ public class UIManager : MonoBehaviour
     // 更新主武器和副武器显示标签
     public void RefreshMainAndSubWeaponLabel()
     {
-        int MainIndex = -1;
-        int SubIndex = -1;
-        MainIndex = GlobalDataManager.GetGameData(DataType.EquipeMainWeapon);
+        int MainIndex = GlobalDataManager.GetGameData(DataType.EquipeMainWeapon);
 
         // Indices 7 to 13 show the same names as 0 to 6. -1 shows "None". Any other value leaves
         // the previous text in place.
@@ -861,7 +844,7 @@ public class UIManager : MonoBehaviour
                 break;
         }
 
-        SubIndex = GlobalDataManager.GetGameData(DataType.EquipeSubWeapon);
+        int SubIndex = GlobalDataManager.GetGameData(DataType.EquipeSubWeapon);
 
         switch (SubIndex)
         {
@@ -1200,8 +1183,7 @@ public class UIManager : MonoBehaviour
     {
         // 属性晋升参数设置
         WeaponAttribute weaponAttribute;
-        string strName = btn.name;
-        switch (strName)
+        switch (btn.name)
         {
             case "damage":      // 伤害晋升
                 weaponAttribute = WeaponAttribute.Damage;
@@ -1221,8 +1203,7 @@ public class UIManager : MonoBehaviour
         }
 
         // 只有在该武器已经购买情况下操作有效
-        int isBought = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, true);
-        bool bBought = (isBought == 1) ? true : false;
+        bool bBought = GlobalDataManager.GetWeaponData((WeaponType)CurrentWeaponItemIndex, true) == 1;
         if (!bBought)
         {
             return;
@@ -1448,8 +1429,7 @@ public class UIManager : MonoBehaviour
         // 计算大地图中的小按钮并转换为int型
         int levelIndex = int.Parse(btn.name) + (LevelPlaceID - 1) * 10;  
         // 获得游戏模式                                                             
-        DataType para = DataType.GameMode;
-        GameMode currGameMode = (GameMode)GlobalDataManager.GetGameData(para);
+        GameMode currGameMode = (GameMode)GlobalDataManager.GetGameData(DataType.GameMode);
         // 存储当前的关卡
         GlobalDataManager.SaveLevelData(currGameMode, levelIndex, false);
 
