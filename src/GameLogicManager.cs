@@ -153,7 +153,7 @@ public class GameLogicManager : MonoBehaviour
 		GenerateZombie ((GameMode)currentMode, zombieNumberEachWave);	//生成僵尸
 		headShootTimes = 0;
 
-		if (currentMode == 0) //0：防守模式
+		if (currentMode == (int)GameMode.HuntMode)
 		{
 			attackDoor_1.SetActive(false);
 			attackDoor_2.SetActive(false);

@@ -504,8 +504,6 @@ public class GlobalDataManager
     {
         int typeIndex = (int)type;
 
-        int attrIndex = (int)attr;
-
         if (isSaveLevelData)
         {
             // Levels index the third dimension of WeaponPara, so only 0..LEVEL_AMOUNT-1 (0..5) are
@@ -514,18 +512,18 @@ public class GlobalDataManager
             {
                 // Attribute indexes 0..3 are damage, capacity, crit rate and zoom, matching the
                 // row order in WeaponPara. Any other index is silently ignored.
-                switch (attrIndex)
+                switch (attr)
                 {
-                    case 0:
+                    case WeaponAttribute.Damage:
                         PlayerPrefs.SetInt("WeaponDamageLevelWithIndex" + typeIndex.ToString(), value);
                         break;
-                    case 1:
+                    case WeaponAttribute.Capacity:
                         PlayerPrefs.SetInt("WeaponCapacityLevelWithIndex" + typeIndex.ToString(), value);
                         break;
-                    case 2:
+                    case WeaponAttribute.CritRate:
                         PlayerPrefs.SetInt("WeaponCritrateLevelWithIndex" + typeIndex.ToString(), value);
                         break;
-                    case 3:
+                    case WeaponAttribute.Zoom:
                         PlayerPrefs.SetInt("WeaponZoomLevelWithIndex" + typeIndex.ToString(), value);
                         break;
                     default:
@@ -543,18 +541,18 @@ public class GlobalDataManager
         {
             // Stat values are stored without a range check. The caller is expected to pass the
             // value for the matching level, for example WeaponPara[type, attr, level].
-            switch (attrIndex)
+            switch (attr)
             {
-                case 0:
+                case WeaponAttribute.Damage:
                     PlayerPrefs.SetInt("WeaponDamageValueWithIndex" + typeIndex.ToString(), value);
                     break;
-                case 1:
+                case WeaponAttribute.Capacity:
                     PlayerPrefs.SetInt("WeaponCapacityValueWithIndex" + typeIndex.ToString(), value);
                     break;
-                case 2:
+                case WeaponAttribute.CritRate:
                     PlayerPrefs.SetInt("WeaponCritrateValueWithIndex" + typeIndex.ToString(), value);
                     break;
-                case 3:
+                case WeaponAttribute.Zoom:
                     PlayerPrefs.SetInt("WeaponZoomValueWithIndex" + typeIndex.ToString(), value);
                     break;
                 default:
@@ -569,26 +567,24 @@ public class GlobalDataManager
     {
         int typeIndex = (int)type;
 
-        int attrIndex = (int)attr;
-
         int tempInfo = -1;
 
         // Level keys and value keys are kept separately: a level is an index from 0 to 5, and a
         // value is the actual stat used in a match.
         if (isLevelData)
         {
-            switch (attrIndex)
+            switch (attr)
             {
-                case 0:
+                case WeaponAttribute.Damage:
                     tempInfo = PlayerPrefs.GetInt("WeaponDamageLevelWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 1:
+                case WeaponAttribute.Capacity:
                     tempInfo = PlayerPrefs.GetInt("WeaponCapacityLevelWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 2:
+                case WeaponAttribute.CritRate:
                     tempInfo = PlayerPrefs.GetInt("WeaponCritrateLevelWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 3:
+                case WeaponAttribute.Zoom:
                     tempInfo = PlayerPrefs.GetInt("WeaponZoomLevelWithIndex" + typeIndex.ToString(), -1);
                     break;
                 default:
@@ -597,18 +593,18 @@ public class GlobalDataManager
         }
         else
         {
-            switch (attrIndex)
+            switch (attr)
             {
-                case 0:
+                case WeaponAttribute.Damage:
                     tempInfo = PlayerPrefs.GetInt("WeaponDamageValueWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 1:
+                case WeaponAttribute.Capacity:
                     tempInfo = PlayerPrefs.GetInt("WeaponCapacityValueWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 2:
+                case WeaponAttribute.CritRate:
                     tempInfo = PlayerPrefs.GetInt("WeaponCritrateValueWithIndex" + typeIndex.ToString(), -1);
                     break;
-                case 3:
+                case WeaponAttribute.Zoom:
                     tempInfo = PlayerPrefs.GetInt("WeaponZoomValueWithIndex" + typeIndex.ToString(), -1);
                     break;
                 default:
@@ -714,16 +710,16 @@ public class GlobalDataManager
                 PlayerPrefs.SetInt("WeaponZoomLevelWithIndex" + i.ToString(), 0);
 
             if (!PlayerPrefs.HasKey("WeaponDamageValueWithIndex" + i.ToString()))
-                PlayerPrefs.SetInt("WeaponDamageValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, 0, 0]);
+                PlayerPrefs.SetInt("WeaponDamageValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, (int)WeaponAttribute.Damage, 0]);
 
             if (!PlayerPrefs.HasKey("WeaponCapacityValueWithIndex" + i.ToString()))
-                PlayerPrefs.SetInt("WeaponCapacityValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, 1, 0]);
+                PlayerPrefs.SetInt("WeaponCapacityValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, (int)WeaponAttribute.Capacity, 0]);
 
             if (!PlayerPrefs.HasKey("WeaponCritrateValueWithIndex" + i.ToString()))
-                PlayerPrefs.SetInt("WeaponCritrateValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, 2, 0]);
+                PlayerPrefs.SetInt("WeaponCritrateValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, (int)WeaponAttribute.CritRate, 0]);
 
             if (!PlayerPrefs.HasKey("WeaponZoomValueWithIndex" + i.ToString()))
-                PlayerPrefs.SetInt("WeaponZoomValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, 3, 0]);
+                PlayerPrefs.SetInt("WeaponZoomValueWithIndex" + i.ToString(), GlobalDataManager.WeaponPara[i, (int)WeaponAttribute.Zoom, 0]);
 
             //价格
             if (!PlayerPrefs.HasKey("WeaponPriceWithIndex" + i.ToString()))

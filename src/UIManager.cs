@@ -435,7 +435,7 @@ public class UIManager : MonoBehaviour
         UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Damage, true);
         // Column 4 is the damage upgrade price at the current level, shown on the button. The
         // other buttons read columns 5, 6 and 7 for capacity, crit rate and zoom.
-        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 4, UpgradeData].ToString();
+        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)WeaponAttribute.UpgradeDamage, UpgradeData].ToString();
         UpgradeDamageBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
         for (int i = 0; i < UpgradeData; ++i)
@@ -450,7 +450,7 @@ public class UIManager : MonoBehaviour
 
         // 2 - 更新弹夹晋升参数值
         UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Capacity, true);
-        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 5, UpgradeData].ToString();
+        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)WeaponAttribute.UpgreadeCapacity, UpgradeData].ToString();
         UpgradeCapacityBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
         for (int i = 0; i < UpgradeData; ++i)
@@ -465,7 +465,7 @@ public class UIManager : MonoBehaviour
 
         // 3 - 更新暴击率晋升参数值
         UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.CritRate, true);
-        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 6, UpgradeData].ToString();
+        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)WeaponAttribute.UpgradeCritrate, UpgradeData].ToString();
         UpgradeCritrateBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
         for (int i = 0; i < UpgradeData; ++i)
@@ -480,7 +480,7 @@ public class UIManager : MonoBehaviour
 
         // 4 - 更新瞄准镜倍数晋升参数值
         UpgradeData = GlobalDataManager.GetWeaponData(weaponType, WeaponAttribute.Zoom, true);
-        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 7, UpgradeData].ToString();
+        strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)WeaponAttribute.UpgradeZoom, UpgradeData].ToString();
         UpgradeZoomBtn.transform.GetChild(1).GetComponent<UILabel>().text = strText; // 设置为索引1对应的子游戏对象
         // 显示晋升等级标志
         for (int i = 0; i < UpgradeData; ++i)
@@ -516,34 +516,34 @@ public class UIManager : MonoBehaviour
 		// 1 - 更新属性参数伤害数据文本
 		WeaponAttribute weaponAttribute = WeaponAttribute.Damage;
 		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
-		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, ResultData].ToString();
+		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData].ToString();
 		DamagePara.text = strText;
         // 更新属性参数伤害比例条
-		DamageBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 0, GlobalDataManager.LEVEL_AMOUNT - 1];
+		DamageBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
 		// 2 - 更新属性参数容量数据文本
 		weaponAttribute = WeaponAttribute.Capacity;
 		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
-		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, ResultData].ToString();
+		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData].ToString();
 		CapacityPara.text = strText;
 		// 更新属性参数容量比例条
-		CapacityBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 1, GlobalDataManager.LEVEL_AMOUNT - 1];
+		CapacityBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
         // 3 - 更新属性参数暴击率数据文本
 		weaponAttribute = WeaponAttribute.CritRate;
 		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
-		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, ResultData].ToString();
+		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData].ToString();
 		CritratePara.text = strText;
 		// 更新属性参数暴击率比例条
-		CritrateBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 2, GlobalDataManager.LEVEL_AMOUNT - 1];
+		CritrateBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, GlobalDataManager.LEVEL_AMOUNT - 1];
 		
         // 4 - 更新属性参数瞄准镜倍率数据文本
 		weaponAttribute = WeaponAttribute.Zoom;
 		ResultData = GlobalDataManager.GetWeaponData(weaponType, weaponAttribute, true);
-		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, ResultData].ToString();
+		strText = GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData].ToString();
 		ZoomPara.text = strText;
 		// 更新属性参数瞄准镜倍率比例条
-		ZoomBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, 3, GlobalDataManager.LEVEL_AMOUNT - 1];
+		ZoomBar.value = (float)GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, ResultData] / GlobalDataManager.WeaponPara[CurrentWeaponItemIndex, (int)weaponAttribute, GlobalDataManager.LEVEL_AMOUNT - 1];
 
         // 隐藏补给品和防御品模型预览对象
         for (int ii = 0; ii < GlobalDataManager.SUPPLIES_SORT; ++ii)
@@ -1322,11 +1322,9 @@ public class UIManager : MonoBehaviour
         // 通知Android界面应该显示的游戏模式
         SendToAndroid.Instance.SendToAndroidWithItemInfo(SendToAndroid.Instance.ModeBtn);
         // 存储当前的游戏模式
-        DataType para = DataType.GameMode;
-
         // Mode is stored as 0 for hunt and 1 for defend. It must be saved before InitPlaceBtn,
         // which reads the mode back to find the highest unlocked level.
-        GlobalDataManager.SaveGameData(para, 0); // 0代表当前模式为狩猎模式，1为守护模式
+        GlobalDataManager.SaveGameData(DataType.GameMode, (int)GameMode.HuntMode); // 0代表当前模式为狩猎模式，1为守护模式
 
         Debug.Log("当前游戏模式为 : 狩猎模式!");
         // 初始化关卡地点选择按钮
@@ -1343,9 +1341,7 @@ public class UIManager : MonoBehaviour
         // 通知Android界面应该显示的游戏模式
         SendToAndroid.Instance.SendToAndroidWithItemInfo(SendToAndroid.Instance.ModeBtn);
         // 存储当前的游戏模式
-        DataType para = DataType.GameMode;
-
-        GlobalDataManager.SaveGameData(para, 1); // 0代表当前模式为狩猎模式，1为守护模式
+        GlobalDataManager.SaveGameData(DataType.GameMode, (int)GameMode.DefendMode); // 0代表当前模式为狩猎模式，1为守护模式
 
         Debug.Log("当前游戏模式为 : 守护模式!");
         // 初始化关卡地点选择按钮

@@ -453,9 +453,9 @@ public class ZombieAI : NPCAIBase
         else
         {
             //判断是否为boss关的最后一个僵尸
-            if (GlobalDataManager.GetGameData(DataType.GameMode) == 1 && (gameLogic.killNumber + 1 >= gameLogic.zombieNumber))
+            if (GlobalDataManager.GetGameData(DataType.GameMode) == (int)GameMode.DefendMode && (gameLogic.killNumber + 1 >= gameLogic.zombieNumber))
             {
-                // In GameMode 1, when killNumber + 1 reaches zombieNumber, this is the final kill.
+                // In DefendMode, when killNumber + 1 reaches zombieNumber, this is the final kill.
                 // On this path hitpoint is left unchanged and GetDead is not called.
                 hudtext.gameObject.GetComponent<UIFollowTarget>().target = this.transform;
                 hudtext.Add("$10", Color.green, 0f);
