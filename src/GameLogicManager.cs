@@ -186,8 +186,8 @@ public class GameLogicManager : MonoBehaviour
 			// or 3.
 			if(currentLevel>=15)
 			{
-				int isAttackDoor1 = UnityEngine.Random.Range(2,4);
-				if(isAttackDoor1==3)
+				int doorRoll = UnityEngine.Random.Range(2,4);
+				if(doorRoll==3)
 				{
 					attackDoor = attackDoor_2;
 				}
@@ -391,7 +391,7 @@ public class GameLogicManager : MonoBehaviour
 		player.GetComponent<FPSPlayer>().HideReticle();	//隐藏准星
 
 		//2s的延时后再弹出结算菜单
-		StartCoroutine(PlayEneAnimAndShowStatistic(2f, type));
+		StartCoroutine(PlayEndAnimAndShowStatistic(2f, type));
 	}
 	/// <summary>
 	/// 播放游戏结算动画
@@ -399,7 +399,7 @@ public class GameLogicManager : MonoBehaviour
 	/// <param name="deltaTime">延时时间</param>
 	/// <param name="type">结算类型：通关/结束</param>
 	/// <returns></returns>
-	private IEnumerator PlayEneAnimAndShowStatistic(float deltaTime, EndType type)
+	private IEnumerator PlayEndAnimAndShowStatistic(float deltaTime, EndType type)
 	{
 		yield return new WaitForSeconds(deltaTime);
 

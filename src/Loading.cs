@@ -60,14 +60,14 @@ public class Loading : MonoBehaviour {
 						return;
 				}
 
-		uint tmp; 
+		uint targetProcess; 
 
-		if (async.progress < 0.9f) {tmp = (uint)(async.progress * 100);}
-		else {tmp = 100;} 
+		if (async.progress < 0.9f) {targetProcess = (uint)(async.progress * 100);}
+		else {targetProcess = 100;} 
 
 		// The bar climbs one percent per frame toward the real progress, so it takes at least 100
 		// frames.
-		if (_nowprocess < tmp){
+		if (_nowprocess < targetProcess){
 		   _nowprocess += 1;
 		}
 		processBar.value = (float) _nowprocess / 100;

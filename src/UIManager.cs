@@ -1009,14 +1009,14 @@ public class UIManager : MonoBehaviour
                     if (CurrentShopItemIndex == 0 || CurrentShopItemIndex == 1)
                     {
                         CurrentWeaponItemIndex--;
-                        ClampIntValue(ref CurrentWeaponItemIndex, 0, GlobalDataManager.WEAPON_SORT - 1);
+                        WrapIntValue(ref CurrentWeaponItemIndex, 0, GlobalDataManager.WEAPON_SORT - 1);
                         RefreshUpgradeWeaponBtn();
                         RefreshWeaponPara();
                     }
                     else if (CurrentShopItemIndex == 3)
                     {
                         CurrentShieldItemIndex--;
-                        ClampIntValue(ref CurrentShieldItemIndex, 0, GlobalDataManager.SHIELD_SORT - 1);
+                        WrapIntValue(ref CurrentShieldItemIndex, 0, GlobalDataManager.SHIELD_SORT - 1);
                         RefreshShieldPara();
                     }
                     break;
@@ -1024,14 +1024,14 @@ public class UIManager : MonoBehaviour
                      if (CurrentShopItemIndex == 0 || CurrentShopItemIndex == 1)
                     {
                         CurrentWeaponItemIndex++;
-                        ClampIntValue(ref CurrentWeaponItemIndex, 0, GlobalDataManager.WEAPON_SORT - 1);
+                        WrapIntValue(ref CurrentWeaponItemIndex, 0, GlobalDataManager.WEAPON_SORT - 1);
                         RefreshUpgradeWeaponBtn();
                         RefreshWeaponPara();
                     }
                     else if (CurrentShopItemIndex == 3)
                     {
                         CurrentShieldItemIndex++;
-                        ClampIntValue(ref CurrentShieldItemIndex, 0, GlobalDataManager.SHIELD_SORT - 1);
+                        WrapIntValue(ref CurrentShieldItemIndex, 0, GlobalDataManager.SHIELD_SORT - 1);
                         RefreshShieldPara();
                     }
                     break;
@@ -1571,9 +1571,9 @@ public class UIManager : MonoBehaviour
     /// <param name="value">输入输出整数值</param>
     /// <param name="min">整数值最小值</param>
     /// <param name="max">整数值最大值</param>
-    private void ClampIntValue(ref int value, int min, int max)
+    private void WrapIntValue(ref int value, int min, int max)
     {
-        // This wraps around rather than clamping. Stepping back from min lands on max, and
+        // This wraps around. Stepping back from min lands on max, and
         // stepping past max lands on min. With 7 weapons (max = 6), "prev" from 0 gives 6 and
         // "next" from 6 gives 0. Only a step of one past either bound is handled this way. A value
         // further out wraps to the opposite bound, not by the overshoot.
