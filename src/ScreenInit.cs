@@ -25,14 +25,14 @@ public class ScreenInit : MonoBehaviour
 	void Start () 
     {
         //如果屏幕宽高比大于3:2，按16比9处理
-	    if (System.Convert.ToSingle(Screen.width) / Screen.height > System.Convert.ToSingle(3) / 2)
+	    if ((float)Screen.width / Screen.height > 3.0f / 2)
         {
             // A width/height above 1.5 lands here, e.g. 1920x1080 gives 1.78.
             Debug.Log("16：9");
             type = ScreenRatio.ShiliuBiJiu;
         }
 	    //4：3
-        else if (System.Convert.ToSingle(Screen.width) / Screen.height < System.Convert.ToSingle(3) / 2)
+        else if ((float)Screen.width / Screen.height < 3.0f / 2)
         {
             // Below 1.5 lands here, e.g. 1024x768 gives 1.33.
             Debug.Log("4：3");

@@ -24,11 +24,11 @@ public class UIRootExtend : MonoBehaviour
         //.2 9:6
 
         //将unity ui 的资源 --> 同比 手机上自适应 
-		if (System.Convert.ToSingle(Screen.height) / Screen.width > System.Convert.ToSingle(ManualHeight) / ManualWidth)
+		if ((float)Screen.height / Screen.width > (float)ManualHeight / ManualWidth)
         {
             // For screens taller than 960x640, e.g. 1024x768 (0.75 > 0.667), 960 / 1024 × 768 =
             // 720, keeping 960 units across.
-            _UIRoot.manualHeight = Mathf.RoundToInt(System.Convert.ToSingle(ManualWidth) / Screen.width * Screen.height);
+            _UIRoot.manualHeight = Mathf.RoundToInt((float)ManualWidth / Screen.width * Screen.height);
         }
         else
         {
